@@ -1,0 +1,42 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// O estado do motor (Time, Input, os objetos) é estático, como no Unity: um teste de cada vez, cada um numa cena nova.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Testes
+{
+    static readonly string[] pecas = { "chapa01", "chapa02", "chapa03", "bamboo01", "bamboo02", "bamboo03", "bamboo04", "bamboo05", "bamboo06" };
+    readonly Cena cena = new Cena();
+
+    void Correr(params string[] linhas)
+    {
+        foreach (var linha in linhas)
+            cena.Correr(linha);
+    }
+
+    string[] Ativos() => cena.objetos.Values.Distinct().Where(o => o.activeSelf).Select(o => o.name).OrderBy(n => n).ToArray();
+
+    [Fact]
+    public void InicioMostraSoOAvatarNaTerceiraPessoaEAltaQualidade()
+    {
+        foreach (var nome in pecas.Append("cubosEPaus"))
+            cena.objetos[nome].GetComponent<BoxCollider>().isTrigger = true;
+        Correr("0.02");
+        var ligados = new[] { "terceiraPessoa", "terceiraPessoaCam", "BotaoHighRes", "Terreno_HighRes", "Luz_HighRes",
+            "Agua_HighRes", "flowChart_00", "Lirio_1", "cubosEPaus", "paraquedas" }.Concat(pecas);
+        Assert.Equal(ligados.OrderBy(n => n), Ativos());
+        Assert.All(pecas.Append("cubosEPaus"), nome => Assert.False(cena.objetos[nome].GetComponent<BoxCollider>().isTrigger));
+    }
+
+    [Fact]
+    public void InicioComINICIO_JOGOEscondidoNaoMudaNada()
+    {
+        cena.objetos["INICIO_JOGO"].SetActive(false);
+        Correr("0.02");
+        // Só o nível 0 do Update esconde as dicas das letras.
+        var escondidos = new[] { "INICIO_JOGO", "tag_paraquedas", "tag_canva_letraA", "tag_canva_letraD", "tag_canva_letraS", "tag_canva_letraW" };
+        Assert.Equal(cena.objetos.Values.Distinct().Select(o => o.name).Except(escondidos).OrderBy(n => n), Ativos());
+    }
+}
