@@ -420,7 +420,7 @@ public class ControloJogador : MonoBehaviour
             terceiraPessoa1.SetActive(true);
             terceiraPessoaCam1.SetActive(true);
         }
-        // The low-quality option turns off both water objects, not only the high-resolution one.
+        // The low-quality option turns on the low-resolution terrain, light and water.
         // Key 5 restores the high-resolution set.
         if (Input.GetKey("4"))
         {
@@ -431,7 +431,7 @@ public class ControloJogador : MonoBehaviour
             Terreno_HighRes.SetActive(false);
             Luz_LowRes.SetActive(true);
             Luz_HighRes.SetActive(false);
-            Agua_LowRes.SetActive(false);
+            Agua_LowRes.SetActive(true);
             Agua_HighRes.SetActive(false);
         }
         if (Input.GetKey("5"))

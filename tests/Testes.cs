@@ -39,4 +39,18 @@ public class Testes
         var escondidos = new[] { "INICIO_JOGO", "tag_paraquedas", "tag_canva_letraA", "tag_canva_letraD", "tag_canva_letraS", "tag_canva_letraW" };
         Assert.Equal(cena.objetos.Values.Distinct().Select(o => o.name).Except(escondidos).OrderBy(n => n), Ativos());
     }
+
+    [Fact]
+    public void Teclas4e5TrocamOConjuntoDeQualidade()
+    {
+        foreach (var (tecla, baixa) in new[] { ("4", true), ("5", false) })
+        {
+            Correr("0.02 " + tecla);
+            foreach (var parte in new[] { "Botao", "Terreno_", "Luz_", "Agua_" })
+            {
+                Assert.Equal(baixa, cena.objetos[parte + "LowRes"].activeSelf);
+                Assert.Equal(!baixa, cena.objetos[parte + "HighRes"].activeSelf);
+            }
+        }
+    }
 }
