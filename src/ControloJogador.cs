@@ -267,13 +267,6 @@ public class ControloJogador : MonoBehaviour
             if (contaNivelJogo < 8)
             {
                 ContagemFPS_Total = ContagemFPS_Total + 1;
-                // Computed after Total is incremented but before this sample is added to Rapido,
-                // so the current second always counts as slow in the shown figure until the next
-                // sample. With Total now 10 and 6 earlier fast samples, (10 - 6) / 10 * 100 = 40.
-                IndiceDePerfornance = (ContagemFPS_Total - ContagemFPS_Rapido) / ContagemFPS_Total * 100;
-                // The format "0." rounds to a whole number with no decimals, so 39.6 shows as
-                // "40".
-                IndiceDePerfornance_txt.text = IndiceDePerfornance.ToString("0.") + "% do percurso lento";
                 // Below 10 smoothed fps the sample counts as slow and the warning stays shown
                 // until a later sample reaches 10 or more.
                 if (fps < 10)
@@ -286,6 +279,10 @@ public class ControloJogador : MonoBehaviour
                     AvisoDeLentidao.SetActive(false);
                     ContagemFPS_Rapido = ContagemFPS_Rapido + 1;
                 }
+                IndiceDePerfornance = (ContagemFPS_Total - ContagemFPS_Rapido) / ContagemFPS_Total * 100;
+                // The format "0." rounds to a whole number with no decimals, so 39.6 shows as
+                // "40".
+                IndiceDePerfornance_txt.text = IndiceDePerfornance.ToString("0.") + "% do percurso lento";
             }
         }
 

@@ -16,6 +16,8 @@ public class Testes
             cena.Correr(linha);
     }
 
+    static string[] Vezes(int vezes, string linha) => Enumerable.Repeat(linha, vezes).ToArray();
+
     string[] Ativos() => cena.objetos.Values.Distinct().Where(o => o.activeSelf).Select(o => o.name).OrderBy(n => n).ToArray();
 
     [Fact]
@@ -52,5 +54,22 @@ public class Testes
                 Assert.Equal(!baixa, cena.objetos[parte + "HighRes"].activeSelf);
             }
         }
+    }
+
+    [Fact]
+    public void MedidorDeDesempenhoContaOsSegundosLentos()
+    {
+        var aviso = cena.objetos["AvisoDeLentidao"];
+        var figura = cena.textos["IndiceDePerfornance_txt"];
+        Correr(Vezes(12, "0.25"));
+        Assert.Equal("0% do percurso lento", figura.text);
+        Assert.False(aviso.activeSelf);
+        Correr(Vezes(2, "0.5"));
+        Assert.Equal("25% do percurso lento", figura.text);
+        Assert.True(aviso.activeSelf);
+        // A média suavizada desce abaixo de 0.1 s só ao terceiro segundo rápido.
+        Correr(Vezes(48, "0.0625"));
+        Assert.Equal("43% do percurso lento", figura.text);
+        Assert.False(aviso.activeSelf);
     }
 }
