@@ -247,6 +247,7 @@ public class ControloJogador : MonoBehaviour
     //Durante a execução
     void Update()
     {
+        tempo_de_jogo.text = Time.time.ToString("0.") + " s";
         // Runs the performance sample at most once per second. nextUpdate is an int holding the
         // next whole second, so a frame at Time.time 3.4 sets it to 4 and the next sample waits
         // for the first frame at or after 4.0.

@@ -72,4 +72,43 @@ public class Testes
         Assert.Equal("43% do percurso lento", figura.text);
         Assert.False(aviso.activeSelf);
     }
+
+    void Marco(int n, string fluxograma)
+    {
+        // Lirio_5 fica de fora: com a ponte feita, o Update volta a ligá-lo em cada quadro.
+        if (n != 5)
+            Assert.False(cena.objetos["Lirio_" + n].activeSelf);
+        Assert.True(cena.objetos[$"tag_canva_lirio{n}_cor"].activeSelf);
+        if (n > 1)
+            Assert.False(cena.objetos[$"tag_canva_lirio{n - 1}_cor"].activeSelf);
+        Assert.True(cena.objetos[fluxograma].activeSelf);
+    }
+
+    [Fact]
+    public void MarcadoresPorOrdem()
+    {
+        var o = cena.objetos;
+        var feito = cena.textos["tempo_de_jogo_feito"];
+        Correr("0.02", "0.02 A", "0.02 A @Lirio_2");
+        Assert.False(o["tag_canva_lirio2_cor"].activeSelf);
+        Correr("0.02 A @Lirio_1");
+        Marco(1, "flowChart_01");
+        Assert.True(o["Lirio_2"].activeSelf);
+        Assert.False(o["tag_canva_letraA"].activeSelf);
+        Correr("1", "1 @Lirio_2");
+        Marco(2, "flowChart_02");
+        Assert.Equal("1 s", feito.text);
+        Correr("0.02 @paraquedas", "1 @Lirio_3");
+        Marco(3, "flowChart_03");
+        Assert.Equal("2 s", feito.text);
+        Assert.True(o["Lirio_4"].activeSelf);
+        Correr("0.02 @Lirio_4");
+        Marco(4, "flowChart_04");
+        Correr(pecas.Select(peca => "0.02 @" + peca).ToArray());
+        Correr("0.02 @Lirio_5");
+        Marco(5, "flowChart_05");
+        Assert.True(o["Lirio_6"].activeSelf && o["TelaPerspetiva"].activeSelf);
+        Correr("0.02 @Lirio_6");
+        Marco(6, "flowChart_07");
+    }
 }
