@@ -53,7 +53,7 @@ public class Cena
         return objetos[nome].AddComponent<BoxCollider>();
     }
 
-    public GameObject AvatarAtivo => avatares.Select(nome => objetos[nome]).First(avatar => avatar.activeSelf);
+    GameObject AvatarAtivo => avatares.Select(nome => objetos[nome]).First(avatar => avatar.activeSelf);
 
     /// <summary>
     /// Corre um quadro a partir de uma linha: a duração em segundos, as teclas premidas e @Nome para o avatar
