@@ -623,10 +623,14 @@ public class ControloJogador : MonoBehaviour
             canvas_chapa02.SetActive(false);
             canvas_chapa03.SetActive(false);
 
+            // Lirio_5 turns on only in the frame the bridge is first complete, so once reached it
+            // stays hidden.
+            if (tag_ponteAutosustentada.activeSelf == false)
+            {
+                Lirio_5.SetActive(true);
+            }
             tag_ponteAutosustentada.SetActive(true);
             TelaPonte.SetActive(true);
-
-            Lirio_5.SetActive(true);
         }
     }
 

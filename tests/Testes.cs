@@ -83,9 +83,7 @@ public class Testes
 
     void Marco(int n, string fluxograma)
     {
-        // Lirio_5 fica de fora: com a ponte feita, o Update volta a ligá-lo em cada quadro.
-        if (n != 5)
-            Assert.False(cena.objetos["Lirio_" + n].activeSelf);
+        Assert.False(cena.objetos["Lirio_" + n].activeSelf);
         Assert.True(cena.objetos[$"tag_canva_lirio{n}_cor"].activeSelf);
         if (n > 1)
             Assert.False(cena.objetos[$"tag_canva_lirio{n - 1}_cor"].activeSelf);
