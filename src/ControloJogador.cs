@@ -260,7 +260,6 @@ public class ControloJogador : MonoBehaviour
             // frame. From 0, a 0.05 s frame gives 0.005, which reads as 200 fps, so the figure
             // starts high and settles over later samples.
             deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
-            float ms = deltaTime * 1000.0f;
             float fps = 1.0f / deltaTime;
 
             // Counting stops once contaNivelJogo reaches 8, which only the tag_CubosEPaus trigger
